@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using Ads;
+using static Ads;
 
 /// <summary>
 /// This script will hanlde player as gameobject down here is List of working
