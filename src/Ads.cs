@@ -121,7 +121,7 @@ public class Ads : MonoBehaviour {
     public void ShopBtn_Onclick()
 	{
         //判断广告加载完成情况
-        if (Advertisement.IsReady())
+        if (Advertisement.IsReady(btn1placementId))
 		{
 			Debug.Log("进入商店界面，广告加载已完成");
             //商店界面上置于按钮的显示
@@ -142,18 +142,24 @@ public class Ads : MonoBehaviour {
 	public void GetFreeCoinBtn_Onclick()
 	{
 		//判断广告加载完成情况
-		if (Advertisement.IsReady ()) 
+		if (Advertisement.IsReady (btn1placementId)) 
 		{
 			Debug.Log("点击领取免费金币按钮，广告加载完成，开始播放广告");
 			ShowOptions options = new ShowOptions();
-			options.resultCallback = HandleShowResult;
+			// The reward panel opens only for an ad watched to the end.
+			options.resultCallback = result => {
+				HandleShowResult(result);
+				if (result == ShowResult.Finished)
+				{
+					//显示免费获得金币面板
+					PanelGotCoin.SetActive(true);
+					//随机获得防故奖励的金币数量
+					addCoinAmount = Random.Range(45,65);
+					Debug.Log("随机值为："+addCoinAmount+"原金币数量为"+PlayerPrefs.GetInt("TotalCredits"));
+					TxtFreeCoinAmount.text = addCoinAmount.ToString();
+				}
+			};
 			Advertisement.Show(btn1placementId, options);
-			//显示免费获得金币面板
-			PanelGotCoin.SetActive(true);
-			//随机获得防故奖励的金币数量
-			addCoinAmount = Random.Range(45,65);
-			Debug.Log("随机值为："+addCoinAmount+"原金币数量为"+PlayerPrefs.GetInt("TotalCredits"));
-            TxtFreeCoinAmount.text = addCoinAmount.ToString();
 		} 
 		else 
 		{
@@ -183,7 +189,7 @@ public class Ads : MonoBehaviour {
 
 		// The button's visibility is checked again because the ad that was just shown may not have
 		// reloaded yet.
-		if (Advertisement.IsReady()) 
+		if (Advertisement.IsReady(btn1placementId)) 
 		{
 			Debug.Log("看过一次广告领过金币后，广告加载已完成");
 			BtnGetFreeCoin.SetActive (true);

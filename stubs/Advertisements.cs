@@ -24,6 +24,8 @@ namespace UnityEngine.Advertisements
         public static void Initialize(string gameId) => initialized = true;
 
         public static bool IsReady() => initialized && ready;
+        // One switch serves every placement.
+        public static bool IsReady(string placementId) => IsReady();
 
         public static void Show(string placementId, ShowOptions options)
         {

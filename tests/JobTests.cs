@@ -103,6 +103,15 @@ public class JobTests
     }
 
     [Fact]
+    public void J4_SkippedAdOpensNoRewardPanel()
+    {
+        Advertisement.result = ShowResult.Skipped;
+        s.ads.GetFreeCoinBtn_Onclick();
+        Assert.Equal("btn1rewardedVideo", Advertisement.shownPlacement);
+        Assert.False(s.ads.PanelGotCoin.activeSelf);
+    }
+
+    [Fact]
     public void J4_NoAdReadyHidesTheButtonAndPaysNothing()
     {
         Advertisement.ready = false;
