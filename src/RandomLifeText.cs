@@ -17,7 +17,7 @@ public class RandomLifeText : MonoBehaviour
         txtObj.transform.parent = TxtContainer.transform;
         txtObj.transform.position = TxtContainer.transform.position;
         // Setting transform.parent keeps world scale, so local scale is reset to 1.
-        txtObj.transform.localScale = new Vector3(1,1, 1);
+        txtObj.transform.localScale = Vector3.one;
     }
 
     // Update is called once per frame
